@@ -188,7 +188,7 @@ public class NetworkMatchMaker : MonoBehaviour
         myPV.RPC("SendUpdateTeam2", PhotonTargets.Others, team2, team2Names);
         myPV.RPC("SendUpdateTeam3", PhotonTargets.Others, team3, team3Names);
         myPV.RPC("SendUpdateTeam4", PhotonTargets.Others, team4, team4Names);
-        UpdateStartUI();
+        myPV.RPC("UpdateStartUI", PhotonTargets.All);
     }
     [PunRPC]
     public void SendUpdateTeam1(int[] _playerID, string [] _playerNames)

@@ -68,7 +68,7 @@ public static class PhotonNetwork
 
     public static void JoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
     {
-        Debug.Log("Created room " + roomName + ", visible " + roomOptions.isVisible + ", for up to " + roomOptions.maxPlayers);
+        Debug.Log("Created room " + roomName + ", visible " + roomOptions.isVisible + ", for up to " + roomOptions.maxPlayers + " players");
         player.ID = 1;
         connectionStateDetailed = ClientState.Joined;
         foreach (GameObject sceneObject in GameObject.scene.ToArray())

@@ -38,7 +38,7 @@ public class MatchMakerTests
         }
 
         Assert.Contains("Sound played\nCreated room Baked Potatoes, visible True, for up to 17", output.ToString());
-        Assert.Contains("SendUpdateTeam4 to Others: [5,9,13,17]", output.ToString());
+        Assert.Matches("SendUpdateTeam4 to Others: \\[5,9,13,17] .*\nRPC UpdateStartUI to All:\n$", output.ToString());
         Assert.Equal(16, host.playerList.SelectMany(list => list.playerLabels).Select(label => label.text).Distinct().Count());
     }
 
