@@ -50,6 +50,7 @@ public class NetworkMatchMaker : MonoBehaviour
         else if (Instance != this)
         {
             Destroy(gameObject);
+            return;
         }
         //This Game Mode Will need to persist between scene transitions
         DontDestroyOnLoad(gameObject);
@@ -82,7 +83,7 @@ public class NetworkMatchMaker : MonoBehaviour
 
     void OnPhotonPlayerConnected(PhotonPlayer player)
     {
-        if (hostPlayer == PhotonNetwork.player.ID)
+        if (hostPlayer == PhotonNetwork.player.ID && currentPlayerPos < nameUsedList.Length)
         {
             AddPlayerToTeam(player.ID);
 
@@ -126,7 +127,7 @@ public class NetworkMatchMaker : MonoBehaviour
 
         if (currentPlayerPos % 4 == 0)
         {
-            team1[currentPlayerRound] = (currentPlayerPos + 2);
+            team1[currentPlayerRound] = playerID;
             currentPlayerPos++;
             team1Names[currentPlayerRound] = playerName;
             Debug.Log("playerID: " + playerID);
@@ -135,21 +136,21 @@ public class NetworkMatchMaker : MonoBehaviour
         }
         else if (currentPlayerPos % 4 == 1)
         {
-            team2[currentPlayerRound] = (currentPlayerPos + 2);
+            team2[currentPlayerRound] = playerID;
             currentPlayerPos++;
             team2Names[currentPlayerRound] = playerName;
             myPV.RPC("BroadcastNewPlayersTeam", PhotonTargets.Others, playerID, 2, playerName);
         }
         else if (currentPlayerPos % 4 == 2)
         {
-            team3[currentPlayerRound] = (currentPlayerPos + 2);
+            team3[currentPlayerRound] = playerID;
             currentPlayerPos++;
             team3Names[currentPlayerRound] = playerName;
             myPV.RPC("BroadcastNewPlayersTeam", PhotonTargets.Others, playerID, 3, playerName);
         }
         else
         {
-            team4[currentPlayerRound] = (currentPlayerPos + 2);
+            team4[currentPlayerRound] = playerID;
             currentPlayerPos++;
             team4Names[currentPlayerRound] = playerName;
             myPV.RPC("BroadcastNewPlayersTeam", PhotonTargets.Others, playerID, 4, playerName);

@@ -23,7 +23,7 @@ public class MatchMakerTests
 
         Assert.Same(first, NetworkMatchMaker.Instance);
         Assert.NotNull(first.myPV);
-        Assert.EndsWith("game version 0.1\nConnected with game version 0.1\nJoinedLobby\n", output.ToString());
+        Assert.Equal("Connected with game version 0.1\nJoinedLobby\n", output.ToString());
     }
 
     [Fact]
@@ -36,6 +36,7 @@ public class MatchMakerTests
             host.gameObject.SendMessage("OnPhotonPlayerConnected", new PhotonPlayer() { ID = id });
             Assert.Contains("BroadcastNewPlayersTeam to Others: " + id + " " + ((id - 2) % 4 + 1), output.ToString());
         }
+        host.gameObject.SendMessage("OnPhotonPlayerConnected", new PhotonPlayer() { ID = 18 });
 
         Assert.Contains("Sound played\nCreated room Baked Potatoes, visible True, for up to 17", output.ToString());
         Assert.Matches("SendUpdateTeam4 to Others: \\[5,9,13,17] .*\nRPC UpdateStartUI to All:\n$", output.ToString());
