@@ -162,22 +162,22 @@ public class NetworkMatchMaker : MonoBehaviour
     [PunRPC]
     public void UpdateStartUI()
     {
-        for (int i = 0; i < ((team1.Length)); i++)
+        for (int i = 0; i < team1.Length; i++)
         {
             playerList[0].updatePlayer(i, team1Names[i]);
         }
 
-        for (int i = 0; i < ((team2.Length)); i++)
+        for (int i = 0; i < team2.Length; i++)
         {
             playerList[1].updatePlayer(i, team2Names[i]);
         }
 
-        for (int i = 0; i < ((team3.Length)); i++)
+        for (int i = 0; i < team3.Length; i++)
         {
             playerList[2].updatePlayer(i, team3Names[i]);
         }
 
-        for (int i = 0; i < ((team4.Length)); i++)
+        for (int i = 0; i < team4.Length; i++)
         {
             playerList[3].updatePlayer(i, team4Names[i]);
         }
