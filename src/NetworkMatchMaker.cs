@@ -109,7 +109,7 @@ public class NetworkMatchMaker : MonoBehaviour
 
         while(!nameFound)
         {
-            int rando = Random.Range(0, 16);
+            int rando = Random.Range(0, nameUsedList.Length);
             if(!nameUsedList[rando])
             {
                 newName = potatoPunNames[rando];
